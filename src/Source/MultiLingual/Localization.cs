@@ -61,7 +61,7 @@ namespace MultiLingual
 
                 try
                 {
-                    ret = readLanguage(path);
+                    HasLang = ret = readLanguage(path);
                 }
                 catch (Exception ex)
                 {
@@ -99,8 +99,11 @@ namespace MultiLingual
                     Lang = reader.GetAttribute("language");
                 }
 
+                paraseXml(reader, "Menu", Menu);
                 paraseXml(reader, "Toolbar", Toolbar);
                 paraseXml(reader, "Form", FormLang);
+                paraseXml(reader, "Dialog", Dialog);
+                paraseXml(reader, "Global", Global);
             }
             catch (Exception ex)
             {
