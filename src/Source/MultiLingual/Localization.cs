@@ -50,7 +50,7 @@ namespace MultiLingual
             {
                 bool ret = false;
 
-                string path = string.Format("{0}//{1}//{2}.xml", Application.StartupPath.ToString(), "Lang", lang);
+                string path = string.Format("{0}//{1}//{2}.xml", Application.StartupPath, "Lang", lang);
                 Lang = lang;
 
                 Menu.Clear();
@@ -94,16 +94,14 @@ namespace MultiLingual
 
             try
             {
-                {
-                    reader.ReadToFollowing("Resource");
-                    Lang = reader.GetAttribute("language");
-                }
+                reader.ReadToFollowing("Resource");
+                Lang = reader.GetAttribute("language");
 
-                paraseXml(reader, "Menu", Menu);
-                paraseXml(reader, "Toolbar", Toolbar);
-                paraseXml(reader, "Form", FormLang);
-                paraseXml(reader, "Dialog", Dialog);
-                paraseXml(reader, "Global", Global);
+                parseXml(reader, "Menu", Menu);
+                parseXml(reader, "Toolbar", Toolbar);
+                parseXml(reader, "Form", FormLang);
+                parseXml(reader, "Dialog", Dialog);
+                parseXml(reader, "Global", Global);
             }
             catch (Exception ex)
             {
@@ -117,12 +115,12 @@ namespace MultiLingual
 
 
         /// <summary>
-        /// Paraser of languge file
+        /// Parser of language file
         /// </summary>
         /// <param name="reader"></param>
         /// <param name="item"></param>
         /// <param name="dic"></param>
-        private static void paraseXml(XmlReader reader, string item, Dictionary<string, string> dic)
+        private static void parseXml(XmlReader reader, string item, Dictionary<string, string> dic)
         {
             try
             {
@@ -163,9 +161,9 @@ namespace MultiLingual
                 {
                     SetTreeViewLanguage((ctrl as TreeView).Nodes, formName);
                 }
-                else if (ctrl is System.Windows.Forms.ComboBox)
+                else if (ctrl is ComboBox)
                 {
-                    SetComBoBoxItemsLanguage(ctrl as System.Windows.Forms.ComboBox, formName);
+                    SetComBoBoxItemsLanguage(ctrl as ComboBox, formName);
                 }
                 else
                 {
@@ -175,7 +173,7 @@ namespace MultiLingual
                     {
                         if (ctrl.Name.Contains("tabControl"))
                         {
-                            string[] nameAry = str.Split(',').ToArray();
+                            string[] nameAry = str.Split(',');
                             for (int i = 0; i < nameAry.Length; i++)
                             {
                                 TabControl tcl = (TabControl)ctrl;
@@ -276,16 +274,16 @@ namespace MultiLingual
                 {
                     if (ts is ToolStripMenuItem)
                     {
-                        string ssss = "";
-                        if (Menu.TryGetValue(tsp.Tag + ItemSeparator + ts.Name, out ssss))
-                            ts.Text = ssss;
-                        foreach (ToolStripItem tsss in (ts as ToolStripMenuItem).DropDownItems)
+                        string itemText = "";
+                        if (Menu.TryGetValue(tsp.Tag + ItemSeparator + ts.Name, out itemText))
+                            ts.Text = itemText;
+                        foreach (ToolStripItem subItem in (ts as ToolStripMenuItem).DropDownItems)
                         {
-                            if (tsss is ToolStripMenuItem)
+                            if (subItem is ToolStripMenuItem)
                             {
-                                string sssss = "";
-                                if (Menu.TryGetValue(tsp.Tag + ItemSeparator + tsss.Name, out sssss))
-                                    tsss.Text = sssss;
+                                string subItemText = "";
+                                if (Menu.TryGetValue(tsp.Tag + ItemSeparator + subItem.Name, out subItemText))
+                                    subItem.Text = subItemText;
                             }
 
                         }
