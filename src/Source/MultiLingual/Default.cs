@@ -21,15 +21,15 @@ namespace MultiLingual
         public static bool Guide = false;
         public static int Type = 0;
         public static string UpdatePath = "dalnerix.com.hmark.pc";
-        private static string LanguageDefine = Application.StartupPath.ToString() + "\\" + @"Lang\Default.dll";
+        private static string LanguageDefine = Application.StartupPath + "\\" + @"Lang\Default.dll";
         private const string DefaultLanguage = "Default//DefaultLanguage";
         public static string _DefaultLanguage = null;
         #region 读取默认语言
         public static string ReadDefaultLanguage()
         {
             ReadDefault();
-            string customerCode = XmlHelper<object>.Read(LanguageDefine, "Default//SystemLanguage", "");
-            if (customerCode == "")
+            string systemLanguage = XmlHelper<object>.Read(LanguageDefine, "Default//SystemLanguage", "");
+            if (systemLanguage == "")
             {
                 _DefaultLanguage = System.Threading.Thread.CurrentThread.CurrentCulture.Name;
                 XmlHelper<object>.Update(LanguageDefine, "Default//SystemLanguage", "", _DefaultLanguage);
