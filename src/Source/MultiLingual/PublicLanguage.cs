@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Xml;
 
 namespace MultiLingual
@@ -206,7 +205,6 @@ namespace MultiLingual
             {
                 XmlDocument myXMLDoc = new XmlDocument();
                 myXMLDoc.XmlResolver = null;
-                Assembly asm = Assembly.GetExecutingAssembly();
                 string file = AppDomain.CurrentDomain.BaseDirectory + @"Lang\Languge.xml";
                 myXMLDoc.Load(file);
                 XmlElement root = myXMLDoc.DocumentElement;
